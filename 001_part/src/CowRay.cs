@@ -1,0 +1,61 @@
+using UnityEngine;
+
+public class CowRay : MonoBehaviour
+{
+	
+	RaycastHit hit;
+
+	public GameObject joystic1;
+	public GameObject joystic2;
+	public GameObject cow2;
+	void Start()
+	{
+		GameObject.FindGameObjectWithTag("Canvas").SetActive(false);
+		PlayerPrefs.SetInt("camera",0);
+		Time.timeScale = 1.0f;
+	}
+
+	public string IdleAnim;
+
+
+	public GameObject CowToIns;
+	public GameObject FirstCow;
+	public GameObject Trailer;
+	void Update()
+	{
+		// Ray starts 1 unit above the pivot and runs 5 units along the object's own down, so it
+		// follows tilt.
+		Vector3 fwd = transform.TransformDirection(Vector3.up);
+		
+		Debug.DrawRay(transform.position+new Vector3(0,1,0), -fwd, Color.red);
+		
+		if (Physics.Raycast(transform.position+new Vector3(0,1,0), -fwd, out hit, 5.0f))
+		{
+			Debug.Log(hit.transform.tag);
+			
+			if (hit.collider.tag =="parking1")
+			{
+				GameObject newCow = Instantiate(CowToIns,
+				                                FirstCow.transform.position,Quaternion.identity)as GameObject;
+				// Parented so the cow moves with the trailer.
+				newCow.transform.parent = Trailer.transform;
+				
+				cow2.SetActive(true);
+				PlayerPrefs.SetInt("camera",1);
+				joystic1.SetActive(false);
+				joystic2.SetActive(true);
+				
+				gameObject.GetComponent<GUIFirstDirect>().enabled = false;
+				GetComponent<Animation>().Play(IdleAnim);
+				
+				
+				
+				hit.collider.gameObject.SetActive(false);
+				
+				GameObject.FindWithTag("cowcamera").SendMessageUpwards("ChangeTarget");
+				// Deactivating self stops Update, so this loading runs only once.
+				gameObject.SetActive(false);
+			}
+		}
+	}
+}
