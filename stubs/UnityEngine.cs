@@ -1,7 +1,5 @@
-// Stand-in for the UnityEngine engine, which can't be had here. It holds only the members that the
-// game's scripts call, plus Engine: the scene and the frame loop that the engine would run (Start,
-// trigger and collision messages from axis-aligned boxes, Update, then due Invokes and coroutines).
-// Children follow their parent's moves, not its turns; nothing is drawn.
+// Stand-in for the engine (UnityEngine), which can't be had here: only the members that the scripts
+// call, and Engine, the scene and its frame loop. Children follow their parent's moves, not its turns.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -30,7 +28,7 @@ namespace UnityEngine
 		public Quaternion(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
 		public static Quaternion identity => new Quaternion(0, 0, 0, 1);
 		// Turns about z, then x, then y, as the engine does.
-		public static Quaternion Euler(float x, float y, float z) => Axis(new Vector3(0, 1, 0), y) * Axis(new Vector3(1, 0, 0), x) * Axis(new Vector3(0, 0, 1), z);
+		public static Quaternion Euler(float x, float y, float z) => Axis(Vector3.up, y) * Axis(new Vector3(1, 0, 0), x) * Axis(Vector3.forward, z);
 		static Quaternion Axis(Vector3 axis, float degrees)
 		{
 			float half = degrees * MathF.PI / 360, s = MathF.Sin(half);
@@ -59,15 +57,18 @@ namespace UnityEngine
 	{
 		public string name;
 
-		// A copy with the original's tag and copies of its components, active even where the
-		// original is kept inactive.
+		// A copy with the original's tag and components, active even where the original is not.
 		public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation)
 		{
 			var copy = new GameObject(original.name + "(Clone)") { tag = original.tag };
 			copy.transform.position = position;
 			copy.transform.rotation = rotation;
 			foreach (var c in original.components.Skip(1))
-				copy.components.Add(c.Clone(copy));
+			{
+				var clone = (Component)c.MemberwiseClone();
+				clone.gameObject = copy;
+				copy.components.Add(clone);
+			}
 			return copy;
 		}
 
@@ -82,7 +83,6 @@ namespace UnityEngine
 	public class GameObject : Object
 	{
 		public string tag = "Untagged";
-		bool active = true;
 		internal readonly List<Component> components = new List<Component>();
 
 		public GameObject(string name)
@@ -93,9 +93,9 @@ namespace UnityEngine
 		}
 
 		public Transform transform => (Transform)components[0];
-		public bool activeSelf => active;
-		public bool activeInHierarchy => active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
-		public void SetActive(bool value) => active = value;
+		public bool activeSelf { get; private set; } = true;
+		public bool activeInHierarchy => activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
+		public void SetActive(bool value) => activeSelf = value;
 		public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
 
 		public T AddComponent<T>() where T : Component, new()
@@ -104,8 +104,6 @@ namespace UnityEngine
 			components.Add(c);
 			return c;
 		}
-
-		public void SendMessage(string methodName) => Send(methodName, null);
 
 		public void SendMessageUpwards(string methodName)
 		{
@@ -132,13 +130,6 @@ namespace UnityEngine
 		public string tag => gameObject.tag;
 		public new string name => gameObject.name;
 		public T GetComponent<T>() => gameObject.GetComponent<T>();
-
-		internal virtual Component Clone(GameObject owner)
-		{
-			var c = (Component)MemberwiseClone();
-			c.gameObject = owner;
-			return c;
-		}
 	}
 
 	public class Behaviour : Component
@@ -148,8 +139,6 @@ namespace UnityEngine
 
 	public class MonoBehaviour : Behaviour
 	{
-		internal bool started;
-
 		public void Invoke(string methodName, float time) => StartCoroutine(Later(methodName, time));
 
 		IEnumerator Later(string methodName, float time)
@@ -164,15 +153,7 @@ namespace UnityEngine
 		{
 			var m = GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
 			m?.Invoke(this, BindingFlags.DoNotWrapExceptions, null, m.GetParameters().Length == 0 ? null : new[] { arg }, null);
-		}
-
-		internal override Component Clone(GameObject owner)
-		{
-			var c = (MonoBehaviour)base.Clone(owner);
-			c.started = false;
-			return c;
-		}
-	}
+		}	}
 
 	public class WaitForSeconds
 	{
@@ -255,17 +236,17 @@ namespace UnityEngine
 
 	public static class Physics
 	{
-		// The nearest box that the ray enters within maxDistance; a box that holds the origin is not hit.
+		// The nearest box that a ray of unit direction enters within maxDistance; a box that holds the
+		// origin is not hit.
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance)
 		{
 			hitInfo = default;
-			float length = MathF.Sqrt(direction.x * direction.x + direction.y * direction.y + direction.z * direction.z);
 			foreach (var box in Engine.Boxes())
 			{
 				float enter = float.NegativeInfinity, leave = float.PositiveInfinity;
 				for (int i = 0; i < 3; i++)
 				{
-					float d = direction[i] / length, a = (box.min[i] - origin[i]) / d, b = (box.max[i] - origin[i]) / d;
+					float a = (box.min[i] - origin[i]) / direction[i], b = (box.max[i] - origin[i]) / direction[i];
 					enter = Math.Max(enter, Math.Min(a, b));
 					leave = Math.Min(leave, Math.Max(a, b));
 				}
@@ -319,6 +300,7 @@ namespace UnityEngine
 		public const float Frame = 1 / 64f;
 		internal static readonly List<GameObject> scene = new List<GameObject>();
 		static readonly List<(IEnumerator routine, double due)> routines = new List<(IEnumerator, double)>();
+		static readonly HashSet<MonoBehaviour> started = new HashSet<MonoBehaviour>();
 		static HashSet<(BoxCollider, BoxCollider)> touching = new HashSet<(BoxCollider, BoxCollider)>();
 		static double now;
 
@@ -326,6 +308,7 @@ namespace UnityEngine
 		{
 			scene.Clear();
 			routines.Clear();
+			started.Clear();
 			touching.Clear();
 			PlayerPrefs.ints.Clear();
 			Input.axes.Clear();
@@ -340,14 +323,11 @@ namespace UnityEngine
 				Time.deltaTime = Frame * Time.timeScale;
 				now += Time.deltaTime;
 				foreach (var b in All<MonoBehaviour>())
-					if (Alive(b) && !b.started)
-					{
-						b.started = true;
+					if (Alive(b) && started.Add(b))
 						b.Call("Start", null);
-					}
 				Touch();
 				foreach (var b in All<MonoBehaviour>())
-					if (Alive(b) && b.started)
+					if (Alive(b) && started.Contains(b))
 						b.Call("Update", null);
 				foreach (var r in routines.Where(r => r.due <= now).ToArray())
 				{
