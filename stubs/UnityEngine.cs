@@ -354,12 +354,12 @@ namespace UnityEngine
 			for (int i = 0; i < boxes.Length; i++)
 				for (int j = i + 1; j < boxes.Length; j++)
 					if (Enumerable.Range(0, 3).All(k => boxes[i].min[k] < boxes[j].max[k] && boxes[j].min[k] < boxes[i].max[k]))
-					{
 						current.Add((boxes[i], boxes[j]));
-						Send(boxes[i], boxes[j], touching.Contains((boxes[i], boxes[j])) ? "Stay" : "Enter");
-					}
+			// Exits first, so a box left and another entered in one frame read in that order.
 			foreach (var (a, b) in touching.Except(current))
 				Send(a, b, "Exit");
+			foreach (var (a, b) in current)
+				Send(a, b, touching.Contains((a, b)) ? "Stay" : "Enter");
 			touching = current;
 		}
 
