@@ -153,7 +153,8 @@ namespace UnityEngine
 		{
 			var m = GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
 			m?.Invoke(this, BindingFlags.DoNotWrapExceptions, null, m.GetParameters().Length == 0 ? null : new[] { arg }, null);
-		}	}
+		}
+	}
 
 	public class WaitForSeconds
 	{
