@@ -20,6 +20,7 @@ public class HardleScript : MonoBehaviour {
 		if (life.value<=0 && !check2) {
 			GetComponent<Rigidbody>().isKinematic = true;
 			Invoke ("Dead", 2.0f);
+			check2 = true;
 		}
 
 	}

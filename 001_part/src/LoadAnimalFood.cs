@@ -37,6 +37,7 @@ public class LoadAnimalFood : MonoBehaviour {
 	public void ButtonPressed(){
 		// Load is invoked by name, so renaming the method breaks this call without a compile
 		// error.
+		Button.SetActive (false);
 		Invoke ("Load",0.5f); // button click calls the function after half a second
 	}
 
