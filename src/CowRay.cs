@@ -27,16 +27,16 @@ public class CowRay : MonoBehaviour
 		// follows tilt.
 		Vector3 fwd = transform.TransformDirection(Vector3.up);
 		
-		Debug.DrawRay(transform.position+new Vector3(0,1,0), -fwd, Color.red);
+		Debug.DrawRay(transform.position+Vector3.up, -fwd, Color.red);
 		
-		if (Physics.Raycast(transform.position+new Vector3(0,1,0), -fwd, out hit, 5.0f))
+		if (Physics.Raycast(transform.position+Vector3.up, -fwd, out hit, 5.0f))
 		{
 			Debug.Log(hit.transform.tag);
 			
 			if (hit.collider.tag =="parking1")
 			{
 				GameObject newCow = Instantiate(CowToIns,
-				                                FirstCow.transform.position,Quaternion.identity)as GameObject;
+				                                FirstCow.transform.position,Quaternion.identity);
 				// Parented so the cow moves with the trailer.
 				newCow.transform.parent = Trailer.transform;
 				

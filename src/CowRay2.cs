@@ -28,9 +28,9 @@ public class CowRay2 : MonoBehaviour {
 	{
 		Vector3 fwd = transform.TransformDirection(Vector3.up);
 		
-		Debug.DrawRay(transform.position+new Vector3(0,1,0), -fwd, Color.red);
+		Debug.DrawRay(transform.position+Vector3.up, -fwd, Color.red);
 		
-		if (Physics.Raycast(transform.position+new Vector3(0,1,0), -fwd, out hit, 5.0f))
+		if (Physics.Raycast(transform.position+Vector3.up, -fwd, out hit, 5.0f))
 		{
 			Debug.Log(hit.transform.name);
 			
@@ -39,7 +39,7 @@ public class CowRay2 : MonoBehaviour {
 			{
 
 				GameObject newCow = Instantiate(CowToIns,
-				                                SecondCow.transform.position,Quaternion.identity)as GameObject;
+				                                SecondCow.transform.position,Quaternion.identity);
 				newCow.transform.parent = Trailer.transform;
 
 				// Clearing isKinematic hands car and trailer back to physics so they can move.

@@ -16,8 +16,6 @@ public class HarvesterFront : MonoBehaviour {
     void Update()
     {
         Vector3 fwd = transform.TransformDirection(Vector3.forward);
-        Vector3 fwd2 = transform.TransformDirection(Vector3.forward);
-        Vector3 fwd3 = transform.TransformDirection(Vector3.forward);
 
 
         // The drawn ray is 10 units long, but the hit test reaches only 2.

@@ -43,16 +43,16 @@ public class LoadAnimalFood : MonoBehaviour {
 
 	void Load(){
 		// One sack is placed at each of p1 to p5.
-		GameObject AF = Instantiate (AnimalFood, p1.position, Quaternion.identity) as GameObject;
+		GameObject AF = Instantiate (AnimalFood, p1.position, Quaternion.identity);
 		// Parenting keeps the sacks riding on the trailer when it moves.
 		AF.transform.parent = Trailer.transform; // setting parent so that whole thing moves on the trailer!
-		GameObject AF2 = Instantiate (AnimalFood, p2.position, Quaternion.identity) as GameObject;
+		GameObject AF2 = Instantiate (AnimalFood, p2.position, Quaternion.identity);
 		AF2.transform.parent = Trailer.transform;
-		GameObject AF3 = Instantiate (AnimalFood, p3.position, Quaternion.identity) as GameObject;
+		GameObject AF3 = Instantiate (AnimalFood, p3.position, Quaternion.identity);
 		AF3.transform.parent = Trailer.transform;
-		GameObject AF4 = Instantiate (AnimalFood, p4.position, Quaternion.identity) as GameObject;
+		GameObject AF4 = Instantiate (AnimalFood, p4.position, Quaternion.identity);
 		AF4.transform.parent = Trailer.transform;
-		GameObject AF5 = Instantiate (AnimalFood, p5.position, Quaternion.identity) as GameObject;
+		GameObject AF5 = Instantiate (AnimalFood, p5.position, Quaternion.identity);
 		AF5.transform.parent = Trailer.transform;
 		// Success comes 1.5 s after loading, so 2 s after the button press.
 		Invoke("LevelCompleted",1.5f);
