@@ -25,11 +25,11 @@ public class CowRay : MonoBehaviour
 	{
 		// Ray starts 1 unit above the pivot and runs 5 units along the object's own down, so it
 		// follows tilt.
-		Vector3 fwd = transform.TransformDirection(Vector3.up);
+		Vector3 up = transform.TransformDirection(Vector3.up);
 		
-		Debug.DrawRay(transform.position+Vector3.up, -fwd, Color.red);
+		Debug.DrawRay(transform.position+Vector3.up, -up, Color.red);
 		
-		if (Physics.Raycast(transform.position+Vector3.up, -fwd, out hit, 5.0f))
+		if (Physics.Raycast(transform.position+Vector3.up, -up, out hit, 5.0f))
 		{
 			Debug.Log(hit.transform.tag);
 			

@@ -26,11 +26,11 @@ public class CowRay2 : MonoBehaviour {
 
 	void Update()
 	{
-		Vector3 fwd = transform.TransformDirection(Vector3.up);
+		Vector3 up = transform.TransformDirection(Vector3.up);
 		
-		Debug.DrawRay(transform.position+Vector3.up, -fwd, Color.red);
+		Debug.DrawRay(transform.position+Vector3.up, -up, Color.red);
 		
-		if (Physics.Raycast(transform.position+Vector3.up, -fwd, out hit, 5.0f))
+		if (Physics.Raycast(transform.position+Vector3.up, -up, out hit, 5.0f))
 		{
 			Debug.Log(hit.transform.name);
 			

@@ -39,16 +39,16 @@ public class Level3 : MonoBehaviour {
 
         
             MudOnTruck.SetActive(true);
-            Function1();
+            StartSuccessWait();
             
         
 	
     }
-void Function1(){
-	StartCoroutine(Function2()); 
+void StartSuccessWait(){
+	StartCoroutine(SuccessAfterWait()); 
 	}
 	
-IEnumerator Function2(){
+IEnumerator SuccessAfterWait(){
    
         //wait for x seconds
     yield return new WaitForSeconds(secondWait);
